@@ -238,7 +238,7 @@ public class Player: MonoBehaviour
 			vectorDireccion.x=(Mathf.Round(vectorDireccion.x*100f)/100f);
 			vectorDireccion.y=(Mathf.Round(vectorDireccion.y*100f)/100f);
 			//aplicacion de la fuerza a la pelota
-			gameObject.rigidbody.AddForce(((Vector3)(vectorDireccion*-(float)fuerzaAplicar)));
+			gameObject.rigidbody.AddForce(((Vector3)(vectorDireccion*(float)fuerzaAplicar)));
 			bolaLanzada=true;
 
 			Camera.main.audio.PlayOneShot(audioLanzamiento[indexAudioLanzamiento]);
