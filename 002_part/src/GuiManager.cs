@@ -469,9 +469,9 @@ public class GuiManager : MonoBehaviour {
 			int indice = (Application.loadedLevel+1 - EscenaMenu -1 ) / 20 ;	//Indice de la página donde estamos
 			// Skip is offered on every level that is not a multiple of 20. On levels 20, 40 and so
 			// on, it is offered only once the star count reaches numEstrellasPagina for the page
-			// the following level is on.
+			// the following level is on. Level 100 has no following page, and no skip.
 			if (	( ((Application.loadedLevel-EscenaMenu) % 20 != 0) 
-				||	( ((Application.loadedLevel-EscenaMenu) % 20 == 0) && futuro.CountEstrellasConseguidas() >= FuturoStatic.numEstrellasPagina[indice]) ) )
+				||	( ((Application.loadedLevel-EscenaMenu) % 20 == 0) && indice != 5 && futuro.CountEstrellasConseguidas() >= FuturoStatic.numEstrellasPagina[indice]) ) )
 			{
 				skipLevelButton = UIButton.create("skip_level.png", "skip_level.png", 0, 0);
 				if (pantalla == 1)
@@ -655,8 +655,7 @@ public class GuiManager : MonoBehaviour {
     		tutorialPause[3].hidden = false;
     		tutorialPause[4].hidden = false;
     		tutorialPause[5].hidden = false;
-            // Later calls key the same bands on Application.loadedLevel - 1 instead of game.nivel.
-            if (Application.loadedLevel-1 < 2)
+            if (game.nivel <= 2)
             {
                 tutorialPause[0].hidden = true;
                 tutorialPause[1].hidden = true;
@@ -665,7 +664,7 @@ public class GuiManager : MonoBehaviour {
                 tutorialPause[4].hidden = true;
                 tutorialPause[5].hidden = true;
             }
-            else if (Application.loadedLevel-1 > 2 && Application.loadedLevel-1 <= 9)
+            else if (game.nivel > 2 && game.nivel <= 9)
             {
                 tutorialPause[1].hidden = true;
                 tutorialPause[2].hidden = true;
@@ -673,25 +672,25 @@ public class GuiManager : MonoBehaviour {
                 tutorialPause[4].hidden = true;
                 tutorialPause[5].hidden = true;
             }
-            else if (Application.loadedLevel-1 > 9 && Application.loadedLevel-1 <= 15)
+            else if (game.nivel > 9 && game.nivel <= 15)
             {
                 tutorialPause[2].hidden = true;
                 tutorialPause[3].hidden = true;
                 tutorialPause[4].hidden = true;
                 tutorialPause[5].hidden = true;
             }
-            else if (Application.loadedLevel-1 > 15 && Application.loadedLevel-1 <= 22)
+            else if (game.nivel > 15 && game.nivel <= 22)
             {
                 tutorialPause[3].hidden = true;
                 tutorialPause[4].hidden = true;
                 tutorialPause[5].hidden = true;
             }
-            else if (Application.loadedLevel-1 > 22 && Application.loadedLevel-1 <= 34)
+            else if (game.nivel > 22 && game.nivel <= 34)
             {
                 tutorialPause[4].hidden = true;
                 tutorialPause[5].hidden = true;
             }
-            else if (Application.loadedLevel-1 > 34 && Application.loadedLevel-1 <= 53)
+            else if (game.nivel > 34 && game.nivel <= 53)
                 tutorialPause[5].hidden = true; 
     		
         
