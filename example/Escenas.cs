@@ -129,7 +129,9 @@ public static class Escenas {
 		GameObject explosiva = Objeto ("FiguraExplosiva", objetos, 450, 120, 0, 60, 60);
 		explosiva.tag = "FiguraExplosiva";
 		Caja (explosiva, false);
-		explosiva.AddComponent<PiezaExplosiva> ().audioExplosion = Clip ("explosion");
+		PiezaExplosiva scriptExplosiva = explosiva.AddComponent<PiezaExplosiva> ();
+		scriptExplosiva.radio = 100;
+		scriptExplosiva.audioExplosion = Clip ("explosion");
 
 		GameObject agujero = Objeto ("AgujeroNegro", objetos, 650, 130, 0, 40, 40);
 		Caja (agujero, true);
