@@ -19,6 +19,7 @@ public class SeleccionTests {
 		Screen.SetResolution (1024, 768, true);
 		Host.LoadScene (0);
 		Host.Step ();
+		Assert.Equal (2, Application.loadedLevel);
 		Assert.Equal (new[] { 1024, 768 }, new[] { Screen.width, Screen.height });
 	}
 
