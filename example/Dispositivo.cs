@@ -30,7 +30,7 @@ public static class Dispositivo {
 
 	//segundos sin tocar la pantalla
 	public static void Esperar (float segundos) {
-		for (float t = 0; t < segundos && !Escenas.fin; t += 0.02f)
+		for (int i = 0; i < Math.Round (segundos / 0.02) && !Escenas.fin; i++)
 			Host.Step ();
 	}
 
