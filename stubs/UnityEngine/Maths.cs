@@ -23,7 +23,6 @@ namespace UnityEngine
 
 		public override bool Equals (object o) { return o is Vector2 && this == (Vector2)o; }
 		public override int GetHashCode () { return x.GetHashCode() ^ y.GetHashCode() << 2; }
-		public override string ToString () { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:0.0}, {1:0.0})", x, y); }
 	}
 
 	public struct Vector3
