@@ -19,11 +19,7 @@ namespace UnityEngine
 		public static void Destroy (Object o) { Host.destroyQueue.Add(o); }
 		public static void DestroyObject (Object o) { Destroy(o); }
 
-		public static void DontDestroyOnLoad (Object o)
-		{
-			GameObject go = o as GameObject ?? ((Component)o).gameObject;
-			go.kept = true;
-		}
+		public static void DontDestroyOnLoad (Object o) { ((GameObject)o).kept = true; }
 	}
 
 	public sealed class GameObject : Object
