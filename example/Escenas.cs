@@ -157,7 +157,7 @@ public static class Escenas {
 		game.padreVarios = new GameObject ("Varios");
 		Transform varios = game.padreVarios.transform;
 
-		GameObject prohibida = Objeto ("ZonaProhibida", varios, 150, 320, 2, 160, 160);
+		GameObject prohibida = Objeto ("ZonaProhibida", varios, 150, 320, -5, 160, 160);
 		Caja (prohibida, true).enabled = false;
 		prohibida.renderer.enabled = false;
 		ZonaProhibidaAzul scriptProhibida = prohibida.AddComponent<ZonaProhibidaAzul> ();

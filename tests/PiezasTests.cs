@@ -25,8 +25,11 @@ public class PiezasTests {
 		Assert.True (figura.collider.isTrigger);
 		Assert.True (Juego.Objeto ("ZonaProhibida").renderer.enabled);
 
-		Host.Step (Dispositivo.Dedo (TouchPhase.Ended, 400, 520, 0, 0, 1));
+		// The finger that holds the block slides over the ball: the zone in front keeps the ball out of it.
+		Host.Step (Dispositivo.Dedo (TouchPhase.Moved, 150, 320, -250, -200, 1));
+		Host.Step (Dispositivo.Dedo (TouchPhase.Ended, 150, 320, 0, 0, 1));
 		Dispositivo.Esperar (0.1f);
+		Assert.False (Juego.De<Player> ("__Player").bolaLanzada);
 		Vector3 soltada = figura.transform.position;
 		Assert.True (figura.rigidbody.isKinematic);
 		Assert.Equal (1, figura.renderer.material.color.a);
