@@ -279,22 +279,41 @@ public class NivelTests {
 	}
 
 	[Fact]
+	public void Pausa_TrasGanarElNivel99_MuestraSuNumero () {
+		Juego.Empezar ();
+		Host.LoadScene (101);
+		Host.Step ();
+		Juego.Ganar ();
+		Juego.TocarSprite ("restart_mini.png");
+		Dispositivo.Esperar (0.6f);
+		Juego.TocarSprite ("pause.png");
+		Assert.Equal (new[] { "0.png", "9.png", "9.png" }, Juego.Visibles ().Take (3));
+	}
+
+	// Each button's text follows the win on screen: with the star, then without it after a restart.
+	[Fact]
 	public void Compartir_AbreUnaVezCadaBotonConValoracionNivelTiempoYEstrella () {
 		Juego.JugarNivel1 ();
 		Juego.Ganar ();
 		int[] t = Gui.numerosTimerReal;
-		string texto = "Brillant - You've passed level  1 in " + t[0] + t[1] + t[2] + "." + t[3] + " secs with the Star Bonus";
-		Juego.TocarSprite ("facebook.png");
-		Juego.TocarSprite ("facebook.png");
+		string texto = "Brillant - You've passed level 1 in " + t[0] + t[1] + t[2] + "." + t[3] + " secs with the Star Bonus";
+		Juego.TocarSprite ("twitter.png");
+		Juego.TocarSprite ("twitter.png");
 		Assert.Single (Application.openedURLs);
-		Assert.StartsWith ("http://www.facebook.com/dialog/feed?", Application.openedURLs[0]);
-		Assert.Contains ("description=" + WWW.EscapeURL (texto) + "&", Application.openedURLs[0]);
+		Assert.StartsWith ("http://twitter.com/intent/tweet?text=", Application.openedURLs[0]);
+		Assert.Contains (WWW.EscapeURL (texto) + "&", Application.openedURLs[0]);
 
-		Juego.TocarSprite ("twitter.png");
-		Juego.TocarSprite ("twitter.png");
+		Juego.TocarSprite ("restart_mini.png");
+		Dispositivo.Esperar (0.6f);
+		Juego.Lanzar (800, 230);
+		Dispositivo.Esperar (1.5f);
+		t = Gui.numerosTimerReal;
+		texto = "Brillant - You've passed level  1 in " + t[0] + t[1] + t[2] + "." + t[3] + " secs without the Star Bonus";
+		Juego.TocarSprite ("facebook.png");
+		Juego.TocarSprite ("facebook.png");
 		Assert.Equal (2, Application.openedURLs.Count);
-		Assert.StartsWith ("http://twitter.com/intent/tweet?text=", Application.openedURLs[1]);
-		Assert.Contains (WWW.EscapeURL (texto.Replace ("level  1", "level 1")) + "&", Application.openedURLs[1]);
+		Assert.StartsWith ("http://www.facebook.com/dialog/feed?", Application.openedURLs[1]);
+		Assert.Contains ("description=" + WWW.EscapeURL (texto) + "&", Application.openedURLs[1]);
 	}
 
 	[Fact]

@@ -399,6 +399,7 @@ public class GuiManager : MonoBehaviour {
 				distanceX = (int)(distanceX + 7.5f);	
 			}
 	 			
+			saltar = false;
 			num = NumerosCentenaSeparados(game.nivel);	
 			
 			numerosActualLevel = new UISprite[3];
@@ -1520,6 +1521,8 @@ public class GuiManager : MonoBehaviour {
         tiempoTexto = numerosTimerReal[0]  + "" + numerosTimerReal[1]  + ""+ numerosTimerReal[2]  + "."+ numerosTimerReal[3] ; 
         if(centinelaEstrellaCogida == estrellaConseguida)
             starTexto = "with";
+        else
+            starTexto = "without";
         
         
         // For example, scene 5 with EscenaMenu 2 reports level 3.
@@ -1552,6 +1555,8 @@ public class GuiManager : MonoBehaviour {
         tiempoTexto = numerosTimerReal[0]  + "" + numerosTimerReal[1]  + ""+ numerosTimerReal[2]  + "."+ numerosTimerReal[3] ; 
         if(centinelaEstrellaCogida == estrellaConseguida)
             starTexto = "with";
+        else
+            starTexto = "without";
         
         
         texto = "Playing Cross The Line : "+ resultadoTexto + " - You've passed level " + (Application.loadedLevel - EscenaMenu)  + " in " +  tiempoTexto + " secs " + starTexto + " the Star Bonus";
