@@ -43,6 +43,9 @@ public class NivelTests {
 	public void Bola_VuelveAlPararse_AlSalir_YConDobleToque_PeroNoConUnaPiezaCogida () {
 		Juego.JugarNivel1 ();
 		Player player = Juego.De<Player> ("__Player");
+		// Through the teleport and out of the play area: the still ball is returned as before.
+		Juego.Lanzar (300, 130);
+		Dispositivo.Esperar (1);
 		Dispositivo.Arrastrar (150, 320, 152, 320);
 		Host.Step ();
 		Dispositivo.Esperar (0.2f);
@@ -60,6 +63,8 @@ public class NivelTests {
 		Host.Step (Dispositivo.Dedo (TouchPhase.Began, 300, 520, 0, 0, 2));
 		Assert.True (player.bolaLanzada);
 		Host.Step (Dispositivo.Dedo (TouchPhase.Ended, 300, 520, 0, 0, 2));
+		Host.Step ();
+		Assert.True (player.bolaLanzada);
 		Dispositivo.DobleToque (500, 50);
 		Assert.False (player.bolaLanzada);
 		Assert.Equal (new Vector3 (150, 320, -1), Juego.Bola.position);

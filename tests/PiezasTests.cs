@@ -82,6 +82,8 @@ public class PiezasTests {
 		Assert.True (Juego.Objeto ("EfectoAgujero").active);
 		Dispositivo.DobleToque (500, 50);
 		Assert.Equal (new Vector3 (650, 130, 5), Juego.Bola.position);
+		Dispositivo.Esperar (1.2f);
+		Assert.Equal (new Vector3 (650, 130, 5), Juego.Bola.position);
 	}
 
 	[Fact]

@@ -139,6 +139,7 @@ public class InputManager: MonoBehaviour
 			numTouchsMismoTiempo=0;
 			pulsado=false;
 			objetoSobre = null;
+			doubleTouch=false;
 		}
 		
 		

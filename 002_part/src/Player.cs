@@ -204,6 +204,7 @@ public class Player: MonoBehaviour
 	public virtual void PosicionOriginal (){
 		contadorFrames=0;
 		nextFrame=true;
+		restaurarPosicionConPocoMovimiento=true;
 		bolaLanzada=false;
 		lanzarBola=false;
 		this.gameObject.collider.material=materialFisico;
