@@ -21,14 +21,18 @@ static class Juego {
 		AudioListener.pause = false;
 		AudioListener.volume = 1;
 		Application.platform = RuntimePlatform.LinuxPlayer;
-		string carpeta = Path.Combine (Path.GetTempPath (), "partida-" + Guid.NewGuid ());
-		if (prepararPartida != null) {
-			Host.Reset ();
-			Application.persistentDataPath = carpeta;
-			prepararPartida (new GameObject ("partida").AddComponent<XMLManager> ());
-		}
-		Escenas.Iniciar (carpeta);
+		XMLManager partida = PartidaNueva ();
+		if (prepararPartida != null)
+			prepararPartida (partida);
+		Escenas.Iniciar (Application.persistentDataPath);
 		Dispositivo.Esperar (0.1f);
+	}
+
+	//un mundo vacio con la partida en una carpeta nueva
+	public static XMLManager PartidaNueva () {
+		Host.Reset ();
+		Application.persistentDataPath = Path.Combine (Path.GetTempPath (), "partida-" + Guid.NewGuid ());
+		return new GameObject ("partida").AddComponent<XMLManager> ();
 	}
 
 	//estrellas en los niveles 1..n, abiertos

@@ -1,17 +1,9 @@
-using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class VariosTests {
-
-	static XMLManager PartidaNueva () {
-		Host.Reset ();
-		Application.persistentDataPath = Path.Combine (Path.GetTempPath (), "partida-" + Guid.NewGuid ());
-		return new GameObject ("partida").AddComponent<XMLManager> ();
-	}
 
 	[Fact]
 	public void Musica_TocaSusCancionesPorTurno_SobreviveALasEscenas_UnaSola_YSePausa () {
@@ -110,7 +102,7 @@ public class VariosTests {
 
 	[Fact]
 	public void Partida_SeCreaSiFalta_ConElNivel1Abierto_YSeLeeDeNuevo () {
-		XMLManager xml = PartidaNueva ();
+		XMLManager xml = Juego.PartidaNueva ();
 		bool[] abiertos = xml.LeerNiveles ();
 		Assert.Equal (100, abiertos.Length);
 		Assert.True (abiertos[0]);
@@ -134,7 +126,7 @@ public class VariosTests {
 
 	[Fact]
 	public void MejorTiempo_SoloSeGuardaCuandoSeSupera () {
-		XMLManager xml = PartidaNueva ();
+		XMLManager xml = Juego.PartidaNueva ();
 		foreach (var (tiempo, record, guardado) in new[] { (12.3f, true, "12.3"), (15f, false, "12.3"), (12.3f, false, "12.3"), (9.9f, true, "9.9") }) {
 			xml.newRecord = false;
 			xml.EscribirScores (1, tiempo);
