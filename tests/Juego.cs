@@ -28,10 +28,12 @@ static class Juego {
 		Dispositivo.Esperar (0.1f);
 	}
 
-	//un mundo vacio con la partida en una carpeta nueva
+	//un mundo vacio con la partida en la carpeta de esta ejecucion, vaciada
 	public static XMLManager PartidaNueva () {
 		Host.Reset ();
-		Application.persistentDataPath = Path.Combine (Path.GetTempPath (), "partida-" + Guid.NewGuid ());
+		Application.persistentDataPath = Path.Combine (Path.GetTempPath (), "partida-" + Environment.ProcessId);
+		if (Directory.Exists (Application.persistentDataPath))
+			Directory.Delete (Application.persistentDataPath, true);
 		return new GameObject ("partida").AddComponent<XMLManager> ();
 	}
 

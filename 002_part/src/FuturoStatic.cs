@@ -13,11 +13,7 @@ public class FuturoStatic : MonoBehaviour {
 	public static bool[] estrellasConseguidas;
 
 	public virtual int CountEstrellasConseguidas () {
-		int total = 0;
-		foreach (bool estrella in estrellasConseguidas)
-			if (estrella)
-				total++;
-		return total;
+		return System.Array.FindAll (estrellasConseguidas, cogida => cogida).Length;
 	}
 
 	public virtual void SetNumEstrellasPagina (int[] numEstrellas) {
