@@ -15,6 +15,7 @@ public class NivelTests {
 		Host.Step (Dispositivo.Dedo (TouchPhase.Began, 150, 320, 0, 0, 1));
 		Host.Step (Dispositivo.Dedo (TouchPhase.Moved, 140, 320, -10, 0, 1));
 		Assert.True (player.flecha.active);
+		Assert.Equal (0.02f, Juego.De<InputManager> ("Juego").GetTimeActualPulsado (), 3);
 		float barraCorta = Juego.Sprite ("power.jpg").width;
 		Host.Step (Dispositivo.Dedo (TouchPhase.Moved, 120, 320, -20, 0, 1));
 		Assert.True (Juego.Sprite ("power.jpg").width > barraCorta);
@@ -37,6 +38,22 @@ public class NivelTests {
 		Juego.Lanzar (800, 320, 300);
 		Assert.True (corta.x < media && media < tope);
 		Assert.Equal (tope, player.rigidbody.velocity.x);
+
+		// The ball held by a second finger, the first lifted: let go where it began, it stays.
+		Dispositivo.DobleToque (500, 50);
+		Host.Step (Dispositivo.Dedo (TouchPhase.Began, 500, 100, 0, 0, 1), Dispositivo.Dedo (TouchPhase.Began, 150, 320, 0, 0, 1));
+		Host.Step (Dispositivo.Dedo (TouchPhase.Ended, 500, 100, 0, 0, 1), Dispositivo.Dedo (TouchPhase.Stationary, 150, 320, 0, 0, 1));
+		Host.Step (Dispositivo.Dedo (TouchPhase.Stationary, 150, 320, 0, 0, 1));
+		Host.Step (Dispositivo.Dedo (TouchPhase.Stationary, 150, 320, 0, 0, 1));
+		Host.Step (Dispositivo.Dedo (TouchPhase.Ended, 150, 320, 0, 0, 1));
+		Host.Step ();
+		Assert.False (player.bolaLanzada);
+		// Six fingers at once: the ball under one of them is held all the same.
+		Touch[] seis = new Touch[6];
+		for (int i = 0; i < 6; i++)
+			seis[i] = Dispositivo.Dedo (TouchPhase.Began, i == 0 ? 150 : 500 + 50 * i, 320 - 50 * (i % 2), 0, 0, 1);
+		Host.Step (seis);
+		Assert.True (player.flecha.active);
 	}
 
 	[Fact]
@@ -57,6 +74,15 @@ public class NivelTests {
 		Dispositivo.Esperar (0.5f);
 		Assert.False (player.bolaLanzada);
 		Assert.Equal (new Vector3 (150, 320, -1), Juego.Bola.position);
+
+		// Slow now and then, but never twelve frames in a row: still on its way.
+		Juego.Lanzar (-100, 320, 20);
+		for (int i = 0; i < 30; i++) {
+			player.rigidbody.velocity = new Vector3 (i % 6 == 5 ? -50 : -5, 0, 0);
+			Host.Step ();
+		}
+		Assert.True (player.bolaLanzada);
+		Dispositivo.DobleToque (500, 50);
 
 		Juego.Lanzar (-100, 320, 20);
 		Dispositivo.Tocar (300, 520);
@@ -281,6 +307,17 @@ public class NivelTests {
 			Juego.Ganar ();
 			Assert.Equal (ofrecido, Juego.Sprite ("next_level.png") != null);
 		}
+		// A win without the star, then a restart and a win with it, the tenth.
+		Juego.Empezar (xml => Juego.Estrellas (xml, 9));
+		Host.LoadScene (22);
+		Host.Step ();
+		Juego.Lanzar (800, 230);
+		Dispositivo.Esperar (1.5f);
+		Assert.Null (Juego.Sprite ("next_level.png"));
+		Juego.TocarSprite ("restart_mini.png");
+		Dispositivo.Esperar (0.6f);
+		Juego.Ganar ();
+		Assert.NotNull (Juego.Sprite ("next_level.png"));
 	}
 
 	[Fact]

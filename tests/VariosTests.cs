@@ -75,6 +75,9 @@ public class VariosTests {
 		ajuste.position = ScreenPosition.Top_Right;
 		ajuste.ReajustarPosicion ();
 		Assert.Equal (new[] { 736f, 568f }, new[] { textura.guiTexture.pixelInset.x, textura.guiTexture.pixelInset.y });
+		ajuste.position = ScreenPosition.Mid_Mid;
+		ajuste.ReajustarPosicion ();
+		Assert.Equal (new[] { 368f, 284f }, new[] { textura.guiTexture.pixelInset.x, textura.guiTexture.pixelInset.y });
 
 		ajuste.escalado = 2;
 		ajuste.desplazamientoY = 10;

@@ -220,7 +220,7 @@ public class GameManager : MonoBehaviour {
 		foreach(Transform obj in padreObjetos.transform ){
 			objetoTemp=obj;
 		    objetoTemp.position=posiciones[i];
-		    objetoTemp.rotation=rotaciones[i];
+		    objetoTemp.localRotation=rotaciones[i];
 			
 			i++;
 		}

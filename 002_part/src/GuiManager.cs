@@ -1120,7 +1120,8 @@ public class GuiManager : MonoBehaviour {
         // pulse. centinelaEstrellaCogida keeps the result for the share texts.
         game.estrellaCogida = false;
 
-        if(nextLevelButtonFinishedLevel != null)
+        // The digits are built only with the first screen's button, not with one added on a later win.
+        if(numerosNextLevel != null)
         {
             numerosNextLevel[0].hidden = false;
             numerosNextLevel[1].hidden = false;
@@ -1217,10 +1218,11 @@ public class GuiManager : MonoBehaviour {
         }
         else
         {
-            // A new sprite is added only when the rating differs from the previous completion in
-            // this scene. Otherwise the existing one is unhidden.
+            // A new sprite replaces the old one only when the rating differs from the previous
+            // completion in this scene. Otherwise the existing one is unhidden.
             if (lastIndexImage != tipoImagenBrillant)
             {
+                brillant.destroy();
                 brillant = UI.firstToolkit.addSprite(nameTouse,0,0,1);
                 if (pantalla == 1)
                     brillant.setSize(brillant.width/2,brillant.height/2);

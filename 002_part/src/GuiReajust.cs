@@ -100,7 +100,7 @@ public class GuiReajust: MonoBehaviour
 				posX=(0);
 				posY=(alturaPantalla/2);
 				if(!tipoTexto){
-					posY=(int)(posY-this.guiTexture.pixelInset.height);
+					posY=(int)(posY-this.guiTexture.pixelInset.height/2);
 				}
 			break;
 			case ScreenPosition.Mid_Mid:
@@ -108,7 +108,7 @@ public class GuiReajust: MonoBehaviour
 				posY=(alturaPantalla/2);
 				if(!tipoTexto){
 					posX=(int)(posX-this.guiTexture.pixelInset.width/2);
-					posY=(int)(posY-this.guiTexture.pixelInset.height);
+					posY=(int)(posY-this.guiTexture.pixelInset.height/2);
 				}
 			break;		
 			case ScreenPosition.Mid_Right:
@@ -116,7 +116,7 @@ public class GuiReajust: MonoBehaviour
 				posY=(alturaPantalla/2);
 				if(!tipoTexto){
 					posX=(int)(posX-this.guiTexture.pixelInset.width);
-					posY=(int)(posY-this.guiTexture.pixelInset.height);
+					posY=(int)(posY-this.guiTexture.pixelInset.height/2);
 				}
 			break;	
 			case ScreenPosition.Top_Left:

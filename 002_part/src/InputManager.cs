@@ -11,8 +11,8 @@ using System;
 public class InputManager: MonoBehaviour
 {
 	/// <summary>
-	/// Sets the size of every per-touch array in Awake. A frame with more touches than this would
-	/// index past them.
+	/// Sets the size of every per-touch array in Awake. Touches past this many in a frame are left
+	/// out.
 	/// </summary>
 	private int maxMultiTouch = 5;
 	//pulsado: boolean de si la pantalla est√° pulsada o no
@@ -96,9 +96,11 @@ public class InputManager: MonoBehaviour
 		// Slot i follows the order of Input.touches in this frame, not a finger id.
 		if(Input.touchCount>0){ //comienzo de deteccion de toque
 			pulsado=true;
-			numTouchsMismoTiempo=Input.touchCount;
+			numTouchsMismoTiempo=Math.Min(Input.touchCount,maxMultiTouch);
 			i=0;
 			foreach (Touch touch in Input.touches){
+				if(i==maxMultiTouch)
+					break;
 
 				//double tap?
 				doubleTouch = touch.tapCount>1;
@@ -113,6 +115,7 @@ public class InputManager: MonoBehaviour
 					objetoSobre=objetoPulsado[i];
 					//guardo la posicion del primer toque
 					posicionInicialTouch[i] = touch.position;
+					tiempoInicioPulsado=Time.time;
 				}else{ //si no es began (moved o ended) miro si es el mismo y si no lo es (esta encima de un objeto nuevo) cambio el objetoSobre
 					objetoSobre=IdentificaObjetoPulsado(touch.position);
 				}
@@ -126,6 +129,7 @@ public class InputManager: MonoBehaviour
 					// Compaction runs one frame later, so readers still see the ended slot during
 					// this frame.
 					StartCoroutine(EndState(i));
+					tiempoPulsado=Time.time-tiempoInicioPulsado;
 					touchDeGui=false;
 				}
 				i++;
@@ -161,6 +165,7 @@ public class InputManager: MonoBehaviour
 		// Example: with 3 touches and x=0, slot0 takes slot1 and slot1 takes slot2.
 		for(int m=x;m<auxNumTouchs-1;m++){
 			objetoPulsado[m]=objetoPulsado[m+1];
+			posicionInicialTouch[m]=posicionInicialTouch[m+1];
             Debug.Log("WOLA " + objetoPulsado[m]);
         }
 	}

@@ -182,8 +182,8 @@ public class Player: MonoBehaviour
 		if(!restaurarPosicionConPocoMovimiento){
 			return;
 		}
-		// After launch, the ball counts as stopped after 12 frames below speed 12. The reset comes
-		// on the 13th slow frame.
+		// After launch, the ball counts as stopped after 12 frames in a row below speed 12. The
+		// reset comes on the 13th slow frame.
 		if(bolaLanzada && this.gameObject.rigidbody.velocity.magnitude<12 && contadorFrames<12){
 			contadorFrames++;
 			return;
@@ -191,6 +191,7 @@ public class Player: MonoBehaviour
 			PosicionOriginal();
 			return;
 		}else{
+			contadorFrames=0;
 			// nextFrame, set by PosicionOriginal, makes the body kinematic again one frame later.
 			if(nextFrame){
 				nextFrame=false;
